@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ConnectedOpenHide : MonoBehaviour
+{
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
