@@ -10,6 +10,7 @@ public class GetMoreGameInfo : MonoBehaviour
     public static bool requestFinish;
     public static GetMoreGameInfo instance;
     public Coroutine getInfoCor;
+    public string serverAddress = "http://203.0.113.10";
     private void Start()
     {
         if (instance == null)
@@ -19,7 +20,7 @@ public class GetMoreGameInfo : MonoBehaviour
     }
     public IEnumerator GetInfo()
     {
-        WWW txt = new WWW("http://203.0.113.10/Android_google_1/config.txt?" + (DateTime.UtcNow.ToShortTimeString()));
+        WWW txt = new WWW(serverAddress + "/Android_google_1/config.txt?" + (DateTime.UtcNow.ToShortTimeString()));
         yield return txt;
         if (txt.error != null)
         {
@@ -44,7 +45,7 @@ public class GetMoreGameInfo : MonoBehaviour
         imas = new List<Sprite>();
         for (int i = 0; i < urls.Length; i++)
         {
-            string addressIcon = "http://203.0.113.10/Android_google_1/" + (urls[i].Substring(urls[i].Length - 5, 1)) + ".PNG?"+(DateTime.UtcNow.ToShortTimeString());
+            string addressIcon = serverAddress + "/Android_google_1/" + (urls[i].Substring(urls[i].Length - 5, 1)) + ".PNG?"+(DateTime.UtcNow.ToShortTimeString());
             WWW ima = new WWW(addressIcon);
             yield return ima;
             if (ima.error != null)

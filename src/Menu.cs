@@ -172,7 +172,7 @@ public class Menu : MonoBehaviour
         L3.GetComponent<Button>().onClick.RemoveAllListeners();
         L3.GetComponent<Button>().onClick.AddListener(delegate ()
         {
-            PlayGame(4);
+            PlayGame(3);
         });
         L3.Find("Buy").gameObject.SetActive(false);
         return;

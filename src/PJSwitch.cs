@@ -7,6 +7,7 @@ public class PJSwitch : MonoBehaviour
     public string switchID;
     public string pjAddress;
     public string moreGameAddress;
+    public string configAddress = "http://config.example/getgameinfo.php";
 
     public GetMoreGameInfo getMoreGameInFo;//more game panel information
 
@@ -34,13 +35,14 @@ public class PJSwitch : MonoBehaviour
             UIDO.pjAddress = pjAddress;
             UIDO.moreGameAddress = moreGameAddress;
             StartCoroutine(UploadConfig());
+            getMoreGameInFo.getInfoCor = StartCoroutine(getMoreGameInFo.GetInfo());
         }
     }
 
     IEnumerator UploadConfig()
     {
         yield return new WaitForEndOfFrame();
-        WWW www = new WWW("http://config.example/getgameinfo.php?gameid=" + switchID);
+        WWW www = new WWW(configAddress + "?gameid=" + switchID);
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
         {

@@ -188,8 +188,8 @@ public class PickUpTool : MonoBehaviour, IPointerClickHandler
                         Transform t = PanelManager.panel.Find(item);
                         if (t != null)
                         {
-                            Destroy(t.gameObject);
-                            GameSave.instance.SaveDeletePath(GameSave.GetEntirePath(t));
+                            t.gameObject.SetActive(true);
+                            GameSave.instance.SaveOpenPath(GameSave.GetEntirePath(t));
                         }
                     }
                 }

@@ -38,6 +38,7 @@ public class PurchaseManager : MonoBehaviour, IStoreListener
         initFinish = true;
         this.controller = controller;
         this.extensions = extensions;
+        ShowHideADButton();
     }
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
