@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 static class Program
@@ -44,14 +45,13 @@ static class Program
 
     static void Run(string[] a)
     {
-        bool reached = true;
         switch (a[0])
         {
-            case "click": reached = Host.Click(a[1]); break;
-            case "mousedown": reached = Host.MouseDown(a[1]); break;
-            case "swipe": reached = Host.Swipe(a[1], Number(a[2]), Number(a[3])); break;
+            case "click": Host.Click(a[1]); break;
+            case "mousedown": Host.MouseDown(a[1]); break;
+            case "swipe": Host.Swipe(a[1], Number(a[2]), Number(a[3])); break;
             case "key": Host.Key(Enum.Parse<KeyCode>(a[1], true)); break;
-            case "slide": reached = Host.Slide(a[1], Number(a[2])); break;
+            case "slide": Host.Slide(a[1], Number(a[2])); break;
             case "wait": Host.Run(Number(a[1])); break;
             case "prefs": Console.Write(Host.DumpPrefs()); break;
             case "tree":
@@ -73,8 +73,6 @@ static class Program
                 break;
             default: throw new ArgumentException("unknown command " + a[0]);
         }
-        if (!reached)
-            Console.WriteLine("not reached: " + a[1]);
     }
 
     static float Number(string s)
@@ -82,7 +80,8 @@ static class Program
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    // Prints the active objects under tr, indented, with what each shows and whether clicks reach it.
+    // Prints the active objects under tr, indented, with what each shows and, for what takes
+    // pointer events, whether clicks reach it.
     static void Tree(Transform tr, int depth)
     {
         if (!tr.gameObject.activeInHierarchy)
@@ -95,8 +94,8 @@ static class Program
         if (image != null)
             line.Append(" image=").Append(image.sprite == null ? "none" : image.sprite.name)
                 .Append(" alpha=").Append(image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
-        if (Host.Reaches(tr.gameObject))
-            line.Append(" [click]");
+        if (tr.GetComponent<Graphic>() != null || tr.GetComponent<Selectable>() != null || tr.GetComponent<IEventSystemHandler>() != null)
+            line.Append(Host.Reaches(tr.gameObject) ? " [click]" : " [no click]");
         Console.WriteLine(line);
         for (int i = 0; i < tr.childCount; i++)
             Tree(tr.GetChild(i), depth + 1);
