@@ -37,6 +37,7 @@ public class GameSave : MonoBehaviour
     void Awake()
     {
         instance = this;
+        PanelManager.GetInstance();
         key = "GameSave" + GameStart.level;
         data = PlayerPrefs.GetString(key) != string.Empty ? JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString(key)) : new SaveData();
     }
@@ -44,7 +45,6 @@ public class GameSave : MonoBehaviour
     //进入场景时恢复本关
     void Start()
     {
-        PanelManager.GetInstance();
         Steps.ClearSteps();
         foreach (string step in data.steps.ToArray())
         {

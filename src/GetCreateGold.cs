@@ -33,10 +33,6 @@ public class GetCreateGold : MonoBehaviour
             tr.Find("Video2").gameObject.SetActive(false);
             tr.Find("PJ").GetComponent<Button>().onClick.AddListener(() =>
             {
-                if (PJSwitch.switchOpen)
-                {
-                    PlayerPrefs.SetInt("Counts", PlayerPrefs.GetInt("Counts") + 5);
-                }
                 UIDO.ToPJ();
                 PlayerPrefs.SetInt("PJ", 6);
                 Destroy(tr.Find("PJ").gameObject);
