@@ -27,7 +27,6 @@ namespace DG.Tweening
         internal abstract void Apply(float position);
 
         public void Kill(bool complete = false) { TweenRunner.Kill(this, complete); }
-        public bool IsActive() { return !killed; }
 
         internal void ApplyEnd()
         {

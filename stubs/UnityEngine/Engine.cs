@@ -291,11 +291,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + time, rate = rate });
         }
 
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())

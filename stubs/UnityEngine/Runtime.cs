@@ -42,22 +42,17 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; changed = true; }
-        public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float f ? f : 0; }
-        public static void SetFloat(string key, float value) { values[key] = value; changed = true; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value; changed = true; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); changed = true; }
         public static void DeleteAll() { values.Clear(); changed = true; }
-        public static void Save() { }
 
         internal static string Dump()
         {
             StringBuilder sb = new StringBuilder();
             foreach (var p in values.OrderBy(p => p.Key, StringComparer.Ordinal))
             {
-                string kind = p.Value is int ? "i" : p.Value is float ? "f" : "s";
+                string kind = p.Value is int ? "i" : "s";
                 string text = Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture);
                 sb.Append(kind).Append('\t').Append(Escape(p.Key)).Append('\t').Append(Escape(text)).Append('\n');
             }
@@ -74,7 +69,6 @@ namespace UnityEngine
                 string key = Unescape(parts[1]), value = Unescape(parts[2]);
                 var inv = System.Globalization.CultureInfo.InvariantCulture;
                 if (parts[0] == "i") values[key] = int.Parse(value, inv);
-                else if (parts[0] == "f") values[key] = float.Parse(value, inv);
                 else values[key] = value;
             }
         }
@@ -100,8 +94,6 @@ namespace UnityEngine
             Host.Logs.Add(text);
             if (Host.Echo) Console.WriteLine(text);
         }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     public enum SystemLanguage
@@ -204,7 +196,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; Debug.Log("Audio: plays " + (clip == null ? "nothing" : clip.name)); }
         public void PlayDelayed(float delay) { Engine.After(delay, () => { if (!destroyed) Play(); }); }
         public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
@@ -320,7 +311,6 @@ namespace UnityEngine
         {
             Calls.Add(className + "." + methodName + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject j ? j.className : Convert.ToString(a))) + ")");
         }
-        public void Call(string methodName, params object[] args) { CallStatic(methodName, args); }
         public void Dispose() { }
     }
 

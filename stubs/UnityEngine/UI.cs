@@ -73,8 +73,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public class BaseEventData { }
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
         public PointerEventData() { }
