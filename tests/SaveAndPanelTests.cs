@@ -203,6 +203,20 @@ Canvas/Panel/TipsButton Tips
     }
 
     [Fact]
+    public void HintWithoutTextInTheLanguageShowsPageAndPictureAndLogsTheMissingKey()
+    {
+        Host.Language = SystemLanguage.German;
+        PlayerPrefs.SetInt("TipsG1", 6);
+        Load(Hints, 2);
+        Host.Run(0.5f);
+        Click("Canvas/Panel/TipsButton");
+        Assert.Equal("1/3", Get<Text>(TP + "PageText").text);
+        Assert.Same(Resources.Load<Sprite>("Tips1/T0"), Get<Image>(TP + "TipsPic").sprite);
+        Assert.Equal("", Get<Text>(TP + "TipsText").text);
+        Assert.True(Logged("not exist key__11"));
+    }
+
+    [Fact]
     public void TooFewCoinsOpensTheShopWhoseButtonsGoUnpaidAndBoughtHintsAreFree()
     {
         PlayerPrefs.SetInt("Counts", 4);
