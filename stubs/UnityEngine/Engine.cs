@@ -67,11 +67,7 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(c.GetType(), name);
             if (m == null) return;
-            try
-            {
-                object r = m.Invoke(c, null);
-                if (r is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
-            }
+            try { m.Invoke(c, null); }
             catch (Exception ex) { LogException(ex); }
         }
 
@@ -431,10 +427,9 @@ namespace UnityEngine
             }
             Vector3 wp = src.transform.position, ws = src.transform.lossyScale;
             Quaternion wr = src.transform.rotation;
-            roots.Add(copy);
-            if (parent != null)
+            if (parent == null) roots.Add(copy);
+            else
             {
-                roots.Remove(copy);
                 copy.transform.parentTr = parent;
                 parent.children.Add(copy.transform);
             }
