@@ -57,10 +57,11 @@ public class ClickOnTools : MonoBehaviour, IPointerClickHandler
         }
     }
 
-    //减少一次使用次数，用完移除
+    //减少一次使用次数并保存，用完移除
     public void DecreaseUseTims()
     {
         useTimes--;
+        GameSave.instance.SaveTools();
         if (useTimes < 1)
         {
             DestoryTool();

@@ -88,16 +88,17 @@ public class PutPicsWithTools : MonoBehaviour,IPointerClickHandler
                 {
                     openTars[i].SetActive(true);
 
+                    GameSave.instance.SaveOpenPath(GameSave.GetEntirePath(openTars[i].transform));
                     if(!NotFade)
                     {
                         openTars[i].GetComponent<Image>().DOFade(1, fadeTime);
-                        GameSave.instance.SaveOpenPath(GameSave.GetEntirePath(openTars[i].transform));
                     }    
                 }
 
                 if (closeTars.Count > i)//使用工具后，不使用工具物品消失显示
                 {
                     Destroy(closeTars[i]);
+                    GameSave.instance.SaveDeletePath(GameSave.GetEntirePath(closeTars[i].transform));
                 }
 
                 if (!string.IsNullOrEmpty(sceneName))//使用工具后，场景物品消失显示
