@@ -45,4 +45,11 @@ public class EachSecondsDo : MonoBehaviour
                 DoSeconds75();
         }
     }
+
+    //随场景销毁时放开本场景的回调
+    void OnDestroy()
+    {
+        DoSeconds3_NotDoing = null;
+        DoSeconds75 = null;
+    }
 }
