@@ -111,7 +111,8 @@ public class GameTests : GameTest
         const string O = "Canvas/Panel/Options";
         Scene(O + " Image", O + " UIDO", O + "/Mask/Things/ADS Image", O + "/Mask/Things/ADS Button", O + "/Mask/Things/Menu Image", O + "/Mask/Things/Menu Button",
             O + "/Mask/Things/ShopButton/ShopButton Image", O + "/Mask/Things/ShopButton/ShopButton Button", O + "/Gear Image",
-            O + "/Hide Transform position=-300,0,0", O + " ClickToShowUI ts=" + O + "/Mask/Things pHide=" + O + "/Hide", "Store PurchaseManager");
+            O + "/Hide Transform position=-300,0,0", O + " ClickToShowUI ts=" + O + "/Mask/Things pHide=" + O + "/Hide", "Store PurchaseManager",
+            "!$Escape EscapeEnable sceneName=S1", "$Escape UIDO", "$Escape/Texts/Back Button", "$Escape/Texts/Next Image", "$Escape/Texts/Next Button");
         int every75 = 0;
         EachSecondsDo.DoSeconds75 += () => every75++;
         Click(O);
@@ -130,7 +131,14 @@ public class GameTests : GameTest
         Assert.True(Logged("Store: " + PurchaseProcess.ADID + " not paid"));
         Click(O + "/Mask/Things/ShopButton/ShopButton");
         Assert.True(Active("Canvas/Panel/ShopRoot/CreateGoldPanel"));
+        // The escape's Next loads the level itself: the new bar still hides when idle.
+        G("$Escape").SetActive(true);
+        Host.Scenes[1] = Host.Scenes[2];
+        Tap("$Escape/Texts/Next", 4);
+        Assert.False(Active(O + "/Mask"));
+        Assert.False(Logged("Exception"));
         Host.Scenes[0] = "Menu";
+        Click(O);
         Click(O + "/Mask/Things/Menu");
         Assert.NotNull(Go("Menu"));
         Assert.Null(Go("Canvas"));
@@ -233,8 +241,8 @@ public class GameTests : GameTest
     [Fact]
     public void G7_PutPicsWithToolsKeepsProgressInPrefs()
     {
-        string[] room = { "$Nail Image", "$Nail PickUpTool useTimes=2", "$Board Image", "!$N1 Image", "!$N2 Image", "!$Done Image",
-            "$Board PutPicsWithTools usingToolNames=Nail|Nail SameTool=true openTars=$N1|$N2 finalOpenTars=$Done step_Add=Hung" };
+        string[] room = { "$Nail Image", "$Nail PickUpTool useTimes=2", "$Board Image", "!$N1 Image", "!$N2 Image", "!$Done Image", "$Hole Image",
+            "$Board PutPicsWithTools usingToolNames=Nail|Nail SameTool=true NotFade=true openTars=$N1|$N2 closeTars=$Hole finalOpenTars=$Done step_Add=Hung" };
         Scene(room);
         Tap("$Nail");
         Tap("~Nail");
@@ -244,6 +252,7 @@ public class GameTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("BoardremainTimes"));
         Scene(room);
         Assert.True(On("$N1"));
+        Assert.Null(G("$Hole"));
         Tap("~Nail");
         Tap("$Board");
         Assert.True(On("$N2") && On("$Done") && Steps.CheckStep("Hung"));

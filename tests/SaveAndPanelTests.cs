@@ -32,19 +32,21 @@ Canvas/Panel/Mains/S1/Look ClickToLoad LoadAssetName=C1
     [Fact]
     public void LevelComesBackOnReloadAndInCloseUpsLoadedLaterPerLevel()
     {
-        Load(Room, 2);
+        Load(Room + "Canvas/Panel/Mains/S1/Chest Image\nCanvas/Panel/Mains/S1/Chest Put usingName=Key\n", 2);
         Click(S1 + "Key");
         Click(S1 + "Door", 1.5f);
         Assert.False(Go(Box).activeSelf);
         Click(S1 + "Look");
         Assert.True(Active(Box));
+        Click("Canvas/Panel/Tools/Viewport/Content/Key");
+        Click(S1 + "Chest");
 
         Load(Room, 2);
         Assert.Null(Go(S1 + "Key"));
         Assert.True(Active(S1 + "Open"));
         Assert.False(Active(S1 + "Lamp"));
         Assert.True(Steps.CheckStep("GotKey"));
-        Assert.Equal(2, Tools.ToolRoot.Find("Key").GetComponent<ClickOnTools>().useTimes);
+        Assert.Equal(1, Tools.ToolRoot.Find("Key").GetComponent<ClickOnTools>().useTimes);
 
         GameStart.level = 2;
         Load(Room, 2);
@@ -120,6 +122,14 @@ Canvas/Panel/Mains/S1/Man ClickToShowDialogue dialogueIndexes=D1|D2 order=0|1 op
     [Fact]
     public void DialogueAutoStartsInLanguageUnsavedWithDoNotSaveAndRepeatsOnlyWhenAsked()
     {
+        // Started with the level, the menu scene loaded first as the example does: the texts are ready.
+        Host.LoadScene(0);
+        Host.Run(1);
+        Load(System.IO.File.ReadAllText(System.IO.Path.Combine(Host.DataPath, "Scenes", "2.scene"))
+            + "Canvas/Panel/Mains/S1/Auto ClickToShowDialogue dialogueIndexes=1 order=0 autoStart=true\n", 2);
+        Host.Run(6);
+        Assert.Equal("Look closely at every corner of the room.", Get<Text>(Line).text);
+
         Texts();
         Host.Language = SystemLanguage.Japanese;
         Load(GameScene + @"
