@@ -16,9 +16,10 @@ public class ButtonRotaeManage : MonoBehaviour
     {
         btn1.onClick.AddListener(() =>
         {
-            // The button stays disabled until its tween completes, so it can't start a second turn
-            // from a mid-turn angle.
+            // The button stays disabled until its tween completes, and a turn the other button
+            // started is completed first, so no turn starts from a mid-turn angle.
             btn1.interactable = false;
+            rotationTar.DOKill(true);
             rotationTar.DORotate(new Vector3(0, 0, rotationTar.rotation.eulerAngles.z + rotateAngle), 0.2f).OnComplete(
                 () =>
                 {
@@ -29,6 +30,7 @@ public class ButtonRotaeManage : MonoBehaviour
         btn2.onClick.AddListener(() =>
         {
             btn2.interactable = false;
+            rotationTar.DOKill(true);
             rotationTar.DORotate(new Vector3(0, 0, rotationTar.rotation.eulerAngles.z - rotateAngle), 0.2f).OnComplete(() =>
             {
                 btn2.interactable = true;

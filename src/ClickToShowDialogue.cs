@@ -42,6 +42,10 @@ public class ClickToShowDialogue:MonoBehaviour,IPointerClickHandler
         {
             lang = "日本";
         }
+        else
+        {
+            lang = "美国";
+        }
 
         foreach (string index in dialogueIndexes)
         {

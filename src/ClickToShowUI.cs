@@ -40,6 +40,11 @@ public class ClickToShowUI : MonoBehaviour, IPointerClickHandler
         EachSecondsDo.DoSeconds3_NotDoing += HideUI;
     }
 
+    void OnDestroy()
+    {
+        EachSecondsDo.DoSeconds3_NotDoing -= HideUI;
+    }
+
     public void ShowUI()
     {
         mask.SetActive(true);

@@ -8,7 +8,7 @@ public class CutWire : MonoBehaviour,IPointerClickHandler {
     public void OnPointerClick(PointerEventData eventData)
     {
         if (Tools.GetUsingName() == toolName)
-            if (!Steps.CheckStep(stepNeed))
+            if (Steps.CheckStep(stepNeed))
                 o.SetActive(true);
     }
 }

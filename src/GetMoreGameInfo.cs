@@ -25,6 +25,7 @@ public class GetMoreGameInfo : MonoBehaviour
         if (txt.error != null)
         {
             Debug.Log(txt.error);
+            urls = new string[0];
         }
         else
         {

@@ -47,7 +47,7 @@ public class HRDClick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             if (y > 0)
                 _parent.Move(this, 0, 1);
-            else
+            else if (y < 0)
                 _parent.Move(this, 0, -1);
         }
     }

@@ -365,7 +365,7 @@ public class Language : MonoBehaviour
         }
         else if (sl == SystemLanguage.Korean)
         {
-            return "복원";
+            return "구매";
         }
         else if (sl == SystemLanguage.French)
         {

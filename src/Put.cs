@@ -335,6 +335,10 @@ public class Put : MonoBehaviour, IPointerClickHandler
                             item.SetActive(false);
                         }
                     }
+                    else if (showTars.Count <= 0)
+                    {
+                        FinalFade();
+                    }
                 }
             }
         }    

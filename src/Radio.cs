@@ -40,6 +40,7 @@ public class Radio : MonoBehaviour, IPointerClickHandler
                 transform.GetChild(i).gameObject.SetActive(true);
             }
         }
+        activeCount = activeCount < transform.childCount ? activeCount + 1 : 0;
 
         check.CheckIfCorrect();
     }

@@ -57,8 +57,9 @@ public class ShowAndHide : MonoBehaviour
         {
             foreach (var go in openTargets)
             {
-                if (go != null)
-                    go.SetActive(true);
+                if (go == null)
+                    continue;
+                go.SetActive(true);
                 GameSave.instance.SaveOpenPath(GameSave.GetEntirePath(go.transform));
                 var image = go.GetComponent<MaskableGraphic>();
                 if (image != null)

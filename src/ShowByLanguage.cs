@@ -18,12 +18,13 @@ public class ShowByLanguage : MonoBehaviour
             japanese.SetActive(false);
 
         var lan = Application.systemLanguage;
+        GameObject shown = english;
         if (lan == SystemLanguage.Chinese || lan == SystemLanguage.ChineseSimplified || lan == SystemLanguage.ChineseTraditional)
-            chinese.SetActive(true);
+            shown = chinese;
         else if (lan == SystemLanguage.Japanese)
-            japanese.SetActive(true);
-        else
-            english.SetActive(true);
+            shown = japanese;
+        if (shown != null)
+            shown.SetActive(true);
     }
 
 }

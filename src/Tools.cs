@@ -37,6 +37,10 @@ public class Tools : MonoBehaviour
         {
             language = "日本";
         }
+        else
+        {
+            language = "美国";
+        }
     }
 
     //初始化工具

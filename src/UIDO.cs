@@ -48,7 +48,7 @@ public class UIDO : MonoBehaviour
     {
         ToMoreGame();
     }
-    public static string pjAddress = "itms - apps://itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?type=Purple+Software&id=YOUR_APP_STORE_ID";
+    public static string pjAddress = "itms-apps://itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?type=Purple+Software&id=YOUR_APP_STORE_ID";
     public static string moreGameAddress = "https://itunes.apple.com/cn/developer/example-developer/idYOUR_DEVELOPER_ID";
 
     public static void ToMoreGame()

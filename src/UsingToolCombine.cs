@@ -25,7 +25,7 @@ public class UsingToolCombine : MonoBehaviour, IPointerClickHandler
 
     void Start()
     {
-        remainTimes = usingToolNames.Count - 1;
+        remainTimes = usingToolNames.Count;
     }
 
     public void OnPointerClick(PointerEventData eventData)
@@ -37,7 +37,7 @@ public class UsingToolCombine : MonoBehaviour, IPointerClickHandler
         {
             if (string.Equals(Tools.GetUsingName(), usingToolNames[i]))
             {
-                if (openTars[i].activeInHierarchy)//防止连点
+                if (openTars.Count > i && openTars[i].activeInHierarchy)//防止连点
                     return;
                 index++;
                 Tools.usingTool.GetComponent<ClickOnTools>().DecreaseUseTims();//消耗一次使用次数

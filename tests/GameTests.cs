@@ -197,7 +197,8 @@ public class GameTests : GameTest
     public void G6_RightToolShowsHidesAndSavesWhatThePutNames()
     {
         Scene(Tool("Hammer", 1), Tool("Rag", 1), "$Vase Image", "$Vase Put usingName=Hammer showTime=0.2 showTars=$Shards hideTars=$Whole finalShowTars=$Key "
-            + "step_Add=Broke sceneName=S1 showPaths=Dent hidePaths=Lamp", "!$Shards Image", "$Whole Image", "!$Key Image", "!$Dent Image", "$Lamp Image");
+            + "step_Add=Broke sceneName=S1 showPaths=Dent hidePaths=Lamp", "!$Shards Image", "$Whole Image", "!$Key Image", "!$Dent Image", "$Lamp Image",
+            "$Box Image", "$Box Put usingName=Rag showTime=0.2 hideTars=$Lock finalShowTars=$Gem", "$Lock", "!$Gem Image");
         Tap("~Rag");
         Tap("$Vase");
         Assert.False(On("$Shards"));
@@ -211,6 +212,10 @@ public class GameTests : GameTest
         GameSave.SaveData saved = Saved;
         Assert.Equal(new[] { "Mains/S1/Dent", "Mains/S1/Shards", "Mains/S1/Key" }, saved.opened);
         Assert.Equal(new[] { "Mains/S1/Lamp", "Mains/S1/Whole" }, saved.hidden);
+        // Hide targets without an Image, and no show targets, still reach the final ones.
+        Tap("~Rag");
+        Tap("$Box");
+        Assert.True(On("$Gem"));
     }
 
     [Fact]
@@ -263,8 +268,8 @@ public class GameTests : GameTest
     [Fact]
     public void G8_UsingToolCombineOpensAPartPerToolThenTheFinal()
     {
-        Scene(Tool("Red", 1), Tool("Blue", 1), "$Pot Image", "!$R Image", "!$B Image", "!$G Image", "!$Done Image",
-            "$Pot UsingToolCombine usingToolNames=Red|Blue|Green openTars=$R|$B|$G finalOpenTars=$Done step_Add=Mixed");
+        Scene(Tool("Red", 1), Tool("Blue", 1), Tool("Green", 1), "$Pot Image", "!$R Image", "!$B Image", "!$Done Image",
+            "$Pot UsingToolCombine usingToolNames=Red|Blue|Green openTars=$R|$B finalOpenTars=$Done step_Add=Mixed");
         Tap("$Pot");
         Tap("~Red");
         Tap("$Pot");
@@ -272,10 +277,13 @@ public class GameTests : GameTest
         Assert.False(On("$Done") || On("$B"));
         Tap("~Blue");
         Tap("$Pot");
-        // The script finishes after all names but one.
-        Assert.True(On("$B") && On("$Done") && Steps.CheckStep("Mixed"));
+        Assert.True(On("$B"));
+        Assert.False(On("$Done"));
+        Tap("~Green");
+        Tap("$Pot");
+        Assert.True(On("$Done") && Steps.CheckStep("Mixed"));
         Assert.Null(G("$Pot"));
-        Assert.Equal(0, G("~Blue").transform.childCount);
+        Assert.Equal(0, G("~Green").transform.childCount);
     }
 
     [Fact]
@@ -290,7 +298,7 @@ public class GameTests : GameTest
         Tap("~Cutter");
         Tap("$Wire");
         Tap("$Dust");
-        Assert.True(On("$Spark"));
+        Assert.False(On("$Spark"));
         Assert.Equal(1f, Get<Image>(X("$Dust")).color.a);
         Tap("~Cloth");
         Host.Click(X("$Dust"));
@@ -302,7 +310,7 @@ public class GameTests : GameTest
         Assert.Equal(new[] { "Mains/S1/Dust", "Mains/S1/Coin", "Mains/S1/Web" }, Saved.destroyed);
         Tap("~Cutter");
         Tap("$Wire2");
-        Assert.False(On("$Spark2"));
+        Assert.True(On("$Spark2"));
     }
 
     [Fact]

@@ -254,6 +254,7 @@ Sound SoundsManager audiosource=Sound/Music Pick=Pick LoadPanel=LoadPanel Put=Pu
                 Assert.Equal(after, PJSwitch.switchOpen);
             }
             Assert.True(Logged("404"));
+            Assert.True(GetMoreGameInfo.requestFinish);
             Assert.Equal("https://store.example/review", UIDO.pjAddress);
             Assert.Equal("https://store.example/dev", UIDO.moreGameAddress);
             Load("Game", 2);
@@ -295,6 +296,12 @@ Canvas/Pic/C
 Canvas/Pic/E
 Canvas/Pic/J
 Canvas/Pic ShowByLanguage chinese=Canvas/Pic/C english=Canvas/Pic/E japanese=Canvas/Pic/J
+Canvas/Pic2/J
+Canvas/Pic2 ShowByLanguage japanese=Canvas/Pic2/J
+Canvas/BuyT Text
+Canvas/BuyT Language
+Canvas/ReBuyT Text
+Canvas/ReBuyT Language
 ";
         var cases = new[]
         {
@@ -302,6 +309,7 @@ Canvas/Pic ShowByLanguage chinese=Canvas/Pic/C english=Canvas/Pic/E japanese=Can
             (SystemLanguage.Japanese, "いい", "購入のヒントのすべての現在のレベル", "J"),
             (SystemLanguage.English, "Yes", "Buy all tips in this level", "E"),
             (SystemLanguage.German, "Yes", "All aktuelle Stand des Kauftipps", "E"),
+            (SystemLanguage.Korean, "Yes", "구매 팁의 모든 현재 수준", "E"),
         };
         foreach (var (language, yes, buyLevel, pic) in cases)
         {
@@ -311,7 +319,10 @@ Canvas/Pic ShowByLanguage chinese=Canvas/Pic/C english=Canvas/Pic/E japanese=Can
             Assert.Equal(buyLevel, Get<Text>("Canvas/BuyLevelT").text);
             Assert.Equal("Keep", Get<Text>("Canvas/Other").text);
             foreach (string p in new[] { "C", "E", "J" }) Assert.Equal(p == pic, Active("Canvas/Pic/" + p));
+            Assert.Equal(pic == "J", Active("Canvas/Pic2/J"));
+            Assert.NotEqual(Get<Text>("Canvas/ReBuyT").text, Get<Text>("Canvas/BuyT").text);
         }
+        Assert.False(Logged("Exception"));
     }
 
     [Fact]

@@ -127,7 +127,7 @@ public class PuzzleTests : GameTest
         Assert.Equal(0, T("H/B3").position.y);
         T("H").localScale = Vector3.one;
         Host.Run(0.1f);
-        Sw(0, 'L'); Sw(9, 'U'); Sw(3, 'U');
+        Sw(0, 'L'); Sw(9, 'U'); Sw(3, 'U'); Sw(3, '.');
         Assert.Equal(Vector3.zero, T("H/B0").position);
         Assert.Equal(Vector3.zero, T("H/B9").position);
         Assert.Equal(Vector3.zero, T("H/B3").position);
@@ -306,7 +306,7 @@ public class PuzzleTests : GameTest
     public void RadioCheckCountsLitLampsAndOpensAfterItsStep()
     {
         Room(@"
-~/Rc RadioCheck fathers=~/Rc/F0|~/Rc/F1 correctKey=1|0 step_need=S openTars=~/Open
+~/Rc RadioCheck fathers=~/Rc/F0|~/Rc/F1 correctKey=2|1 step_need=S openTars=~/Open
 ~/Rc/F0 Image
 !~/Rc/F0/a Image
 !~/Rc/F0/b Image
@@ -320,6 +320,7 @@ public class PuzzleTests : GameTest
         Steps.AddStep("S");
         Cn("Rc/F1", 2);
         Assert.False(On("Rc/F1/a") || On("Open"));
+        Get<RadioCheck>(at + "Rc").openTars.Insert(0, null); // an unassigned slot
         C("Rc/F1");
         Assert.True(On("Open"));
         C("Rc/F0");
@@ -452,6 +453,11 @@ public class PuzzleTests : GameTest
         C("Br/Up");
         Assert.Equal(90, T("Br/Dial").eulerAngles.z, 2);
         Assert.True(Get<Button>(at + "Br/Up").interactable);
+        C("Br/Down");
+        Assert.Equal(0, T("Br/Dial").rotation.eulerAngles.z % 360, 2);
+        // A turn the other way while one is running starts from the end of that one.
+        Host.Click(at + "Br/Up");
+        Host.Step();
         C("Br/Down");
         Assert.Equal(0, T("Br/Dial").rotation.eulerAngles.z % 360, 2);
     }

@@ -125,8 +125,14 @@ Canvas/Panel/Mains/S1/Man ClickToShowDialogue dialogueIndexes=D1|D2 order=0|1 op
         // Started with the level, the menu scene loaded first as the example does: the texts are ready.
         Host.LoadScene(0);
         Host.Run(1);
-        Load(System.IO.File.ReadAllText(System.IO.Path.Combine(Host.DataPath, "Scenes", "2.scene"))
-            + "Canvas/Panel/Mains/S1/Auto ClickToShowDialogue dialogueIndexes=1 order=0 autoStart=true\n", 2);
+        string level = System.IO.File.ReadAllText(System.IO.Path.Combine(Host.DataPath, "Scenes", "2.scene"))
+            + "Canvas/Panel/Mains/S1/Auto ClickToShowDialogue dialogueIndexes=1 order=0 autoStart=true\n";
+        Load(level, 2);
+        Host.Run(6);
+        Assert.Equal("Look closely at every corner of the room.", Get<Text>(Line).text);
+        // Other languages read the English texts.
+        Host.Language = SystemLanguage.German;
+        Load(level, 2);
         Host.Run(6);
         Assert.Equal("Look closely at every corner of the room.", Get<Text>(Line).text);
 
@@ -170,6 +176,11 @@ Canvas/Panel/Mains/S1/Once ClickToShowDialogue dialogueIndexes=D1 order=0
         Assert.Equal("An old vase", Get<Text>("Canvas/Panel/Tools/ToolName").text);
         Host.Run(3);
         Assert.False(Active("Canvas/Panel/Tools/ToolName"));
+        // Other languages read the English texts.
+        Host.Language = SystemLanguage.German;
+        Load(GameScene + "Canvas/Panel/Mains/S1/Vase Image\nCanvas/Panel/Mains/S1/Vase ClickToShowText textIndex=5\n", 2);
+        Click(S1 + "Vase", 0.1f);
+        Assert.Equal("An old vase", Get<Text>("Canvas/Panel/Tools/ToolName").text);
     }
 
     const string Hints = GameScene + @"
@@ -327,7 +338,7 @@ Canvas/Panel/Options ClickToShowUI ts=Canvas/Panel/Options/Mask/Things pHide=Can
 
         int coins = Coins;
         UIDO.ToPJ();
-        Assert.True(Logged("OpenURL"));
+        Assert.True(Logged("OpenURL: itms-apps://"));
         Assert.Equal(6, PlayerPrefs.GetInt("HavePJ"));
         PJSwitch.switchOpen = true;
         UIDO.ToPJ();
