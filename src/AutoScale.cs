@@ -14,8 +14,8 @@ public class AutoScale : MonoBehaviour
     void Start()
     {
         if (scaleY)
-            transform.DOScaleY(scaleValue, scaleTime).SetLoops(-1, LoopType.Yoyo);
+            transform.DOScaleY(scaleValue, scaleTime).SetLoops(-1, LoopType.Yoyo).SetEase(scaleEase);
         else
-            transform.DOScaleX(scaleValue, scaleTime).SetLoops(-1, LoopType.Yoyo);
+            transform.DOScaleX(scaleValue, scaleTime).SetLoops(-1, LoopType.Yoyo).SetEase(scaleEase);
     }
 }

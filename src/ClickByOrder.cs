@@ -50,6 +50,8 @@ public class ClickByOrder : MonoBehaviour
     {
         // E.g. with clickOrder {2,0,1} the first click must be on tars[2]. A wrong click leaves
         // finishCount unchanged.
+        if (finishCount >= clickOrder.Length)
+            return;
         if (i != clickOrder[finishCount])
         {
             failed.SetActive(true);

@@ -17,6 +17,6 @@ public class ControlBlack : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        black.SetActive(black);
+        black.SetActive(!black.activeSelf);
     }
 }

@@ -80,7 +80,8 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler
                     GetComponent<Text>().DOFade(0, SecondsToDisappear).OnKill(() => { gameObject.SetActive(false); OpenOrClose(); });
                 }
             }
-            GameSave.instance.SaveDeletePath(GameSave.GetEntirePath(this.transform));
+            if (!IsDestory)
+                GameSave.instance.SaveSetFalse(GameSave.GetEntirePath(this.transform));
         }
         if(!string.IsNullOrEmpty(stepAdd))
         {

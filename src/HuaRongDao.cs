@@ -111,6 +111,7 @@ public class HuaRongDao : MonoBehaviour
     //target: move target, x and y means move dis.
     public void Move(HRDClick target, int x, int y)
     {
+        target.transform.DOKill(true);
         if (finish)
             return;
 

@@ -61,7 +61,7 @@ public class InputDoor : MonoBehaviour
 			if (nowKey.Length > maxInputLength)
 				nowKey = string.Empty;
 		} else {
-			if (str != correctText.Substring (nowKey.Length, 1)) {
+			if (nowKey.Length >= correctText.Length || str != correctText.Substring (nowKey.Length, 1)) {
 				nowKey = string.Empty;
 				if (str == correctText.Substring (0, 1)) {
 					nowKey = correctText.Substring (0, 1);

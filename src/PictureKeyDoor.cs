@@ -103,6 +103,8 @@ public class PictureKeyDoor : MonoBehaviour
 
     public void TryToOpen()
     {
+        if (isFinished)
+            return;
         if (Steps_Need.Count > 0)
         {
             if (!Steps.CheckStep(Steps_Need))

@@ -368,7 +368,14 @@ public class Put : MonoBehaviour, IPointerClickHandler
                                 imaShow.DOFade(1, showTime).OnKill(() => { imaShow.raycastTarget = true; 
                                     foreach (var hideItem in hideTars)
                                     {
-                                        Destroy(hideItem);
+                                        if (destory)
+                                        {
+                                            Destroy(hideItem);
+                                        }
+                                        else
+                                        {
+                                            hideItem.SetActive(false);
+                                        }
                                     }
                                 });
                             }    

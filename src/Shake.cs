@@ -22,19 +22,19 @@ public class Shake : MonoBehaviour
             if (randomDuration)
                 transform.DOScale(total, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
             else
-                transform.DOScaleX(total, duration).SetLoops(times);
+                transform.DOScale(total, duration).SetLoops(times);
         }
         else if (shakeX && !shakeY)
         {
             if (randomDuration)
-                transform.DOScale(XS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
+                transform.DOScaleX(XS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
             else
                 transform.DOScaleX(XS, duration).SetLoops(times);
         }
         else if (shakeY && !shakeX)
         {
             if (randomDuration)
-                transform.DOScale(YS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
+                transform.DOScaleY(YS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
             else
                 transform.DOScaleY(YS, duration).SetLoops(times);
         }

@@ -21,6 +21,8 @@ public class VolumeSet : MonoBehaviour
     public int game1BG0;
     void ChangeVolume(float value)
     {
+        if (audiosource == null)
+            SetsAudiosource();
         audiosource.volume = value;
     }
 

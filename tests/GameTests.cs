@@ -206,7 +206,7 @@ public class GameTests : GameTest
         Tap("$Vase", 2);
         Assert.True(On("$Shards") && On("$Key") && On("$Dent"));
         Assert.False(On("$Lamp") || Get<Image>(X("$Vase")).raycastTarget);
-        Assert.Null(G("$Whole"));
+        Assert.False(G("$Whole").activeSelf);
         Assert.True(Steps.CheckStep("Broke"));
         Assert.Equal(0, G("~Hammer").transform.childCount);
         GameSave.SaveData saved = Saved;
