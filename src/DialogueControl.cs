@@ -37,13 +37,13 @@ public class DialogueControl : MonoBehaviour,IPointerClickHandler
     }
 
 
-    public void Set_Order_Contents(List<string> contents,List<int>order,GameObject open,GameObject close,bool Nsa)
+    public void Set_Order_Contents(List<string> contents,List<int>order,GameObject open,GameObject close,bool notSave)
     {
         this.contents = contents;
         this.order = order;
         this.open = open;
         this.close = close;
-        notSave = Nsa;
+        this.notSave = notSave;
     }
 
 	// Use this for initialization
@@ -71,9 +71,9 @@ public class DialogueControl : MonoBehaviour,IPointerClickHandler
         speakingIndex = 0;
         dialogueNum = 0;
 
-        Image contents = contentMask.GetComponent<Image>();
+        Image mask = contentMask.GetComponent<Image>();
         starting = true;
-        contents.DOFade(1, 0.6f).OnKill(() => { Speaking(0); starting = false; });
+        mask.DOFade(1, 0.6f).OnKill(() => { Speaking(0); starting = false; });
     }
 
     void Speaking(int contentIndex)

@@ -6,14 +6,14 @@ using UnityEngine.UI;
 public class DoRotate : MonoBehaviour
 {
     private Transform tr;
-    private Tweener c;
+    private Tweener blink;
     private static float endTime;
 
     void OnEnable ()
     {
         tr = transform.GetChild(0);
         tr.GetComponent<Image>().color = Color.white;
-        c = tr.GetComponent<Image>().DOColor(Color.clear, 1).SetLoops(-1);
+        blink = tr.GetComponent<Image>().DOColor(Color.clear, 1).SetLoops(-1);
 	}
 	
 	// Update is called once per frame
@@ -29,32 +29,32 @@ public class DoRotate : MonoBehaviour
 	}
 
     private static bool showing = false;
-    private static GameObject go;
+    private static GameObject rotating;
     public static void ShowRotate()
     {
         if (showing)
             return;
-        if(go == null)
+        if(rotating == null)
         {
-            go = GameObject.Instantiate(Resources.Load<GameObject>("Rotating"), GameObject.Find("Canvas/Panel").transform, false);
+            rotating = GameObject.Instantiate(Resources.Load<GameObject>("Rotating"), GameObject.Find("Canvas/Panel").transform, false);
         }
-        go.gameObject.SetActive(true);
-        go.name = "Rotating";
+        rotating.gameObject.SetActive(true);
+        rotating.name = "Rotating";
         showing = true;
         endTime = Time.time;
 
     }
     public static void HideRotate()
     {
-        if (go == null)
+        if (rotating == null)
         {
             return;
         }
-        GameObject.Destroy(go);
+        GameObject.Destroy(rotating);
         showing = false;
     }
     void OnDisable()
     {
-        c.Kill();
+        blink.Kill();
     }
 }

@@ -23,9 +23,9 @@ public class EscapeEnable : MonoBehaviour
             GetComponent<UIDO>().BackToMenu();
         });
 
-        Transform nt = PanelManager.mainRoot.Find(sceneName + "/Escape/Texts/Next");
-        if (nt != null)
-            nt.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(() =>
+        Transform next = PanelManager.mainRoot.Find(sceneName + "/Escape/Texts/Next");
+        if (next != null)
+            next.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(() =>
             {
                 GameStart.level += 1;
                 SceneManager.LoadScene(1);

@@ -31,17 +31,17 @@ public class GetMoreGameInfo : MonoBehaviour
         {
             Debug.Log(txt.text);
            
-            List<string> UrlsContainCurrentGame = new List<string>();
+            List<string> otherGameUrls = new List<string>();
             string[] lines = txt.text.Split('\n');
-            foreach (string i in lines)
+            foreach (string line in lines)
             {
-                string str = i.Trim();
+                string str = line.Trim();
                 if (str.Length >= 5 && str.Substring(str.Length-3, 3)!= PJSwitch.instance.switchID)
                 {
-                    UrlsContainCurrentGame.Add(str);
+                    otherGameUrls.Add(str);
                 }
             }
-            urls = UrlsContainCurrentGame.ToArray();
+            urls = otherGameUrls.ToArray();
         }
         imas = new List<Sprite>();
         for (int i = 0; i < urls.Length; i++)

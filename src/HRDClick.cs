@@ -12,11 +12,11 @@ public class HRDClick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     Vector3 endPos;
     Vector3 beginPos;
 
-    public void Sets(HuaRongDao p,List<HRDPos> p2)
+    public void Sets(HuaRongDao parent,List<HRDPos> positions)
     {
-        _parent = p;
-        posUsing = p2;
-        beginPosUsing = p2;
+        _parent = parent;
+        posUsing = positions;
+        beginPosUsing = positions;
     }
 
     public void OnPointerDown(PointerEventData eventData)

@@ -92,7 +92,7 @@ public class Menu : MonoBehaviour
         );
         ShowMoreNewGames();
     }
-    public static void PlayGame(int le)
+    public static void PlayGame(int level)
     {
         EachSecondsDo.DoSeconds3_NotDoing = delegate
         {
@@ -101,7 +101,7 @@ public class Menu : MonoBehaviour
         {
         };
         SoundsManager.PlaySound_Pick();
-        GameStart.level = le;
+        GameStart.level = level;
         SceneManager.LoadScene(1);
     }
 

@@ -48,10 +48,10 @@ public class MoveToOpen : MonoBehaviour
 					return;
 				}
 				_on = false;
-				Vector3 raw = tr.position;
-				Vector3 raw2 = choosingTar.position;
+				Vector3 trPos = tr.position;
+				Vector3 choosingPos = choosingTar.position;
 				tr.GetComponent<Image> ().color = choosingColor;
-				tr.DOMove (raw2, 0.2f).OnKill (() => {
+				tr.DOMove (choosingPos, 0.2f).OnKill (() => {
 					_on = true;
 					choosingTar.GetComponent<Image> ().color = normalColor;
 					tr.GetComponent<Image>().color = normalColor;
@@ -60,7 +60,7 @@ public class MoveToOpen : MonoBehaviour
 						FinishTrans ();
 					}
 				});
-				choosingTar.DOMove (raw, 0.2f);
+				choosingTar.DOMove (trPos, 0.2f);
 				ChangeOrder (choosingTar, tr);
 			}
 		}

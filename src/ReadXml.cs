@@ -28,28 +28,28 @@ public class ReadXml : MonoBehaviour
         xmlDoc.LoadXml(www.text);
         XmlNodeList nodes = null;
 
-        foreach (XmlNode xn1 in xmlDoc.LastChild.ChildNodes)
+        foreach (XmlNode sheet in xmlDoc.LastChild.ChildNodes)
         {
-            if (xn1.Attributes.Count > 0 && xn1.Attributes[0].Value == "Sheet1")
+            if (sheet.Attributes.Count > 0 && sheet.Attributes[0].Value == "Sheet1")
             {
-                nodes = xn1.FirstChild.ChildNodes;
+                nodes = sheet.FirstChild.ChildNodes;
             }
         }
 
         if (nodes != null)
         {
-            foreach (XmlNode xn in nodes)
+            foreach (XmlNode row in nodes)
             {
-                if (xn.ChildNodes.Count < 4)
+                if (row.ChildNodes.Count < 4)
                 {
                     continue;
                 }
-                TipsInfo info = new TipsInfo(xn.ChildNodes[1].InnerText, xn.ChildNodes[2].InnerText, xn.ChildNodes[0].InnerText);
+                TipsInfo info = new TipsInfo(row.ChildNodes[1].InnerText, row.ChildNodes[2].InnerText, row.ChildNodes[0].InnerText);
                 if (tipsAll.ContainsKey(info.total))
                 {
                     continue;
                 }
-                tipsAll.Add(info.total, xn.ChildNodes[3].InnerText);
+                tipsAll.Add(info.total, row.ChildNodes[3].InnerText);
             }
         }
         Debug.Log(tipsAll.Count);
@@ -57,12 +57,12 @@ public class ReadXml : MonoBehaviour
 
     void GetAllNodes(XmlNodeList xmlNodes, List<XmlNode> nodes)
     {
-        foreach (XmlNode xn in xmlNodes)
+        foreach (XmlNode node in xmlNodes)
         {
-            nodes.Add(xn);
-            if (xn.HasChildNodes)
+            nodes.Add(node);
+            if (node.HasChildNodes)
             {
-                GetAllNodes(xn.ChildNodes, nodes);
+                GetAllNodes(node.ChildNodes, nodes);
             }
         }
     }

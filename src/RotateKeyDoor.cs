@@ -64,11 +64,11 @@ public class RotateKeyDoor : MonoBehaviour
 
     private void OpenDoor()
     {
-        string debus = string.Empty;
+        string keysText = string.Empty;
         for (int i = 0; i < nowKeys.Length; i++)
         {
-            debus += nowKeys[i];
-            Debug.Log(debus);
+            keysText += nowKeys[i];
+            Debug.Log(keysText);
         }
 
         if (correctKeys.Length > 0)

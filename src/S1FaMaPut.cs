@@ -58,12 +58,12 @@ public class S1FaMaPut : MonoBehaviour, IPointerClickHandler
     public void ChangeHeight()
     {
         //改变位置
-        var ic = transform.parent.GetChild(1);
-        var name = ic.name;
-        var use = ic.gameObject.activeInHierarchy ? int.Parse(name.Substring(name.Length - 1, 1)) : 0;
-        float tarY = rawPos.y - S1ZZDistance.GetDistance() * use;
+        var icon = transform.parent.GetChild(1);
+        var name = icon.name;
+        var weight = icon.gameObject.activeInHierarchy ? int.Parse(name.Substring(name.Length - 1, 1)) : 0;
+        float tarY = rawPos.y - S1ZZDistance.GetDistance() * weight;
         tarY = tarY < S1ZZDistance.GetMinY() ? S1ZZDistance.GetMinY() : tarY;
-        transform.parent.DOMoveY(tarY, 0.2f).OnKill(() => { var i = transform.parent.GetChild(1); i.GetComponent<Image>().raycastTarget = true; correct = i.name == correctName && i.gameObject.activeInHierarchy ? true : false; CheckIfCorrect(); });
+        transform.parent.DOMoveY(tarY, 0.2f).OnKill(() => { var placed = transform.parent.GetChild(1); placed.GetComponent<Image>().raycastTarget = true; correct = placed.name == correctName && placed.gameObject.activeInHierarchy; CheckIfCorrect(); });
     }
     void CheckIfCorrect()
     {

@@ -31,7 +31,7 @@ public class SaveBuy : MonoBehaviour
         {
             return;
         }
-        List<string> li = new List<string>();
+        List<string> buys = new List<string>();
         //load names 
         if (instance.data == null || instance.data.names == null || instance.data.names.Length == 0)
         {
@@ -40,10 +40,10 @@ public class SaveBuy : MonoBehaviour
         }
         else if (instance.data.names.Length > 0)
         {
-            li.AddRange(instance.data.names);
+            buys.AddRange(instance.data.names);
         }
-        li.Add(str);
-        instance.data.names = li.ToArray();
+        buys.Add(str);
+        instance.data.names = buys.ToArray();
 
         PlayerPrefs.SetString("SaveBuy", JsonUtility.ToJson(instance.data));
     }

@@ -19,9 +19,9 @@ public class ShowAndHide : MonoBehaviour
             {
                 foreach (var path in paths_Close)
                 {
-                    Transform g = PanelManager.mainRoot.Find(sceneName + "/" + path);
-                    if (g != null)
-                        Destroy(g.gameObject);
+                    Transform tr = PanelManager.mainRoot.Find(sceneName + "/" + path);
+                    if (tr != null)
+                        Destroy(tr.gameObject);
                     GameSave.instance.SaveDeletePath("Mains/" + sceneName + "/" + path);
                 }
             }
@@ -30,10 +30,10 @@ public class ShowAndHide : MonoBehaviour
             {
                 foreach (var path in paths_Open)
                 {
-                    Transform go1 = PanelManager.mainRoot.Find(sceneName + "/" + path);
+                    Transform tr = PanelManager.mainRoot.Find(sceneName + "/" + path);
                     Debug.Log(path);
-                    if (go1 != null)
-                        go1.gameObject.SetActive(true);
+                    if (tr != null)
+                        tr.gameObject.SetActive(true);
                     GameSave.instance.SaveOpenPath("Mains/" + sceneName + "/" + path);
                 }
             }

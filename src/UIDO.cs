@@ -172,13 +172,13 @@ public class UIDO : MonoBehaviour
         // Purchases and the coin count are read before DeleteAll wipes every pref, then written
         // back, with each bought key set to 6. With 30 coins and one bought hint, only those two
         // values and the cleared steps remain.
-        string[] buyIonThis = SaveBuy.instance.GetBuys();
+        string[] boughtKeys = SaveBuy.instance.GetBuys();
         int count = PlayerPrefs.GetInt("Counts");
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("Counts", count);
         Steps.ClearSteps();
 
-        foreach (string key in buyIonThis)
+        foreach (string key in boughtKeys)
         {
             Debug.Log(key);
             PlayerPrefs.SetInt(key, 6);

@@ -140,13 +140,13 @@ public class UnityAD : MonoBehaviour
         System.Random rnd = new System.Random();
         // Next(1, 11) yields 1 to 10: 1 to 5 give 1 coin (50%), 6 to 7 give 2 (20%), and 8 to 10
         // give 3 (30%).
-        int craterRingSpawnRateProbability = rnd.Next(1, 11);  
+        int roll = rnd.Next(1, 11);  
         int getGoldCount = 2;
-        if (craterRingSpawnRateProbability <= 5)
+        if (roll <= 5)
         {
             getGoldCount = 1;
         }
-        else if (craterRingSpawnRateProbability > 5 && craterRingSpawnRateProbability < 8)
+        else if (roll > 5 && roll < 8)
         {
             getGoldCount = 2;
         }
