@@ -11,7 +11,7 @@ public class OrderClick : MonoBehaviour {
 	void Start () {
 		for (int i = 0; i < imas.Count; i++) {
 			imas [i].raycastTarget = false;
-			imas [i].gameObject.AddComponent<OrderClick_2> ().Sets (this);
+			imas [i].gameObject.AddComponent<OrderClick_Click> ().Sets (this);
 		}
 		imas [0].raycastTarget = true;
 	}
@@ -29,7 +29,7 @@ public class OrderClick : MonoBehaviour {
 		}
 	}
 }
-public class OrderClick_2:MonoBehaviour,IPointerClickHandler{
+public class OrderClick_Click:MonoBehaviour,IPointerClickHandler{
 	#region IPointerClickHandler impl
 
 	public void OnPointerClick (PointerEventData eventData)
