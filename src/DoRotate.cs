@@ -38,7 +38,7 @@ public class DoRotate : MonoBehaviour
         {
             rotating = GameObject.Instantiate(Resources.Load<GameObject>("Rotating"), GameObject.Find("Canvas/Panel").transform, false);
         }
-        rotating.gameObject.SetActive(true);
+        rotating.SetActive(true);
         rotating.name = "Rotating";
         showing = true;
         endTime = Time.time;

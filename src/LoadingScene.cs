@@ -16,8 +16,7 @@ public class LoadingScene : MonoBehaviour
 
     IEnumerator ClickToStartGame()
     {
-        GameObject go = transform.Find("Wheel/Wheel").gameObject;
-        StartCoroutine(DoRotate10(go.transform));
+        StartCoroutine(DoRotate10(transform.Find("Wheel/Wheel")));
         Text t = transform.Find("Wheel/Text").GetComponent<Text>();
         t.font = Resources.Load<Font>("AaWanWan");
         t.DOText("Loading...", 1f).SetLoops(-1);

@@ -18,7 +18,7 @@ public class Menu : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        raw1 = L1.transform.position; raw2 = L2.transform.position; raw3 = L3.transform.position;
+        raw1 = L1.position; raw2 = L2.position; raw3 = L3.position;
 
         instance = this;
         unLockText.transform.Find("Close").GetComponent<Button>().onClick.AddListener(delegate ()
@@ -144,9 +144,9 @@ public class Menu : MonoBehaviour
     public void ClosePlay()
     {
         Close.gameObject.SetActive(false);
-        L1.transform.DOMove(raw1, 0.4f);
-        L2.transform.DOMove(raw2, 0.4f);
-        L3.transform.DOMove(raw3, 0.4f).OnComplete(delegate ()
+        L1.DOMove(raw1, 0.4f);
+        L2.DOMove(raw2, 0.4f);
+        L3.DOMove(raw3, 0.4f).OnComplete(delegate ()
         {
             LC.gameObject.SetActive(false);
             SM.gameObject.SetActive(true);

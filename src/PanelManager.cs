@@ -13,7 +13,7 @@ public class PanelManager : MonoBehaviour {
 		if (instance == null) {
 			obj = new GameObject () ;
 			obj.name = "UIPanelControl";
-			instance = obj.AddComponent (typeof(PanelManager)) as PanelManager;
+			instance = obj.AddComponent<PanelManager> ();
 			panel = GameObject.Find ("/Canvas/Panel").transform;
 			mainRoot = panel.Find ("Mains");
 			pageRoot = panel.Find ("Secondary");
@@ -39,7 +39,7 @@ public class PanelManager : MonoBehaviour {
     public  GameObject Load(string folderName,string name,Transform tr){
 		if (tr == pageRoot) {
 			if (BackToMain == null) {
-				var tar = Instantiate (Resources.Load ("BackToMain") as GameObject, GameObject.Find ("/Canvas/Panel").transform, false) as GameObject;
+				var tar = Instantiate (Resources.Load ("BackToMain") as GameObject, GameObject.Find ("/Canvas/Panel").transform, false);
 				tar.name = "BackToMain";
 				BackToMain = tar;
 			}
@@ -58,7 +58,7 @@ public class PanelManager : MonoBehaviour {
 			     prefab = Instantiate (Resources.Load<GameObject> (folderName+"/"+name), tr, false);
 		}
 		tr.gameObject.SetActive (true);
-		prefab.gameObject.SetActive (true);
+		prefab.SetActive (true);
 		prefab.name=name;
 		
 		GameSave.instance.OpenOjs ();

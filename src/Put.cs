@@ -250,7 +250,7 @@ public class Put : MonoBehaviour, IPointerClickHandler
                 if (item != null)
                 {
                     //若为空则无展示效果
-                    item.gameObject.SetActive(true);
+                    item.SetActive(true);
                     Image imaShow = item.GetComponent<Image>();
 
                     if (imaShow != null)
@@ -357,7 +357,7 @@ public class Put : MonoBehaviour, IPointerClickHandler
                     if (item != null)
                     {
                         //若为空则无展示效果
-                        item.gameObject.SetActive(true);
+                        item.SetActive(true);
                         Image imaShow = item.GetComponent<Image>();
 
                         if (imaShow != null)
@@ -429,11 +429,11 @@ public class Put : MonoBehaviour, IPointerClickHandler
                         {
                             if (destory)
                             {
-                                Destroy(item.gameObject);
+                                Destroy(item);
                             }
                             else
                             {
-                                item.gameObject.SetActive(false);
+                                item.SetActive(false);
                             }    
                         }
                     }         

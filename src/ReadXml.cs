@@ -111,7 +111,7 @@ public class TipsInfo
     {
         get
         {
-            return this.gameID.ToString() + this.page.ToString() + language;
+            return this.gameID + this.page + language;
         }
     }
 }

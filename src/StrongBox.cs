@@ -26,8 +26,8 @@ public class StrongBox : MonoBehaviour {
             PanelManager.panel.Find("Mains/S3/S3SBO").gameObject.SetActive(true);
             GameSave.instance.SaveOpenPath("Mains/S3/S3SBO");
 
-            open.gameObject.SetActive(true);
-            Destroy(close.gameObject);
+            open.SetActive(true);
+            Destroy(close);
             GameSave.instance.SaveDeletePath(close.transform);
             GameSave.instance.SaveOpenPath(open.transform);
             var tar = Tools.ToolRoot.Find("方块2");

@@ -19,7 +19,7 @@ public class Tools : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        instance = transform.GetComponent<Tools>();
+        instance = this;
         ToolRoot = this.transform.Find("Viewport/Content");             //查找预设体父物体，该物体有Scroll View组件,自已挂载该脚本
     }
 
@@ -135,8 +135,7 @@ public class Tools : MonoBehaviour
         }
         ToolRoot.DOKill();
         ToolRoot.DOMoveY(ToolRoot.position.y + 2f, 0.08f);
-        var go = Instantiate(Resources.Load<GameObject>("Tools/EmptyTool"), ToolRoot, false).transform;
-        return go;
+        return Instantiate(Resources.Load<GameObject>("Tools/EmptyTool"), ToolRoot, false).transform;
     }
 
     #region UserTool

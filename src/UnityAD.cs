@@ -62,7 +62,7 @@ public class UnityAD : MonoBehaviour
             {
                 var options = new ShowOptions
                 {
-                    resultCallback = new System.Action<ShowResult>(HandleShowResult)
+                    resultCallback = HandleShowResult
                 };
                 Advertisement.Show("rewardedVideo", options);
             }
@@ -70,7 +70,7 @@ public class UnityAD : MonoBehaviour
             {
                 var options = new ShowOptions
                 {
-                    resultCallback = new System.Action<ShowResult>(HandleShowResult3)
+                    resultCallback = HandleShowResult3
                 };
                 Advertisement.Show("rewardedVideo", options);
             }
