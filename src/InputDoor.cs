@@ -112,7 +112,7 @@ public class InputDoor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 设置为没有填委婉的颜色
+	/// 设置为没有填充的颜色
 	/// </summary>
 	public void ClearButtonColor ()
 	{

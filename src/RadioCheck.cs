@@ -7,7 +7,7 @@ public class RadioCheck : MonoBehaviour
     public bool finish;
     public List<GameObject> fathers;                                            //Radio父对象
     public List<string> step_need;                                                //对照的step
-    public string step_add;                                                       //正确后吭service加step
+    public string step_add;                                                       //正确后添加的step
     public string sceneName;
     public List<string> closePath;                                              //直接查找关闭（方块）路径
     public List<string> openPath;                                               //直接查找打开（方块）路径

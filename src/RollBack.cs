@@ -5,7 +5,7 @@ using DG.Tweening;
 public class RollBack : MonoBehaviour, IPointerClickHandler
 {
     //自身scale.x 0.2
-    public GameObject changeObj;                                    //更改的物体，动画完成时form否则false
+    public GameObject changeObj;                                    //更改的物体，动画完成时true否则false
     public GameObject open;                                         //打开的面板
     public GameObject close;                                        //关闭的物体
     public bool destoryRaw = true;                                  //销毁组件在挂载物体还是自身

@@ -9,7 +9,7 @@ public class StackRotateDoor : MonoBehaviour
     public List<Transform> gos;                                     //针对每个子物体添加点击物体
     public List<Transform> fathers;                                        //子物体们将围绕的父物体
     public float rotateAngle;                                       //父物体旋转角度
-    public Transform disA;                                          //子物体距离家车的两点
+    public Transform disA;                                          //子物体距离父物体的两点
     public Transform disB;
     float _maxDistance;
     public List<GameObject> openTars;                                        //需要打开物体

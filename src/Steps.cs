@@ -29,7 +29,7 @@ public class Steps
         }
     }
     /// <summary>
-    /// chech steps
+    /// check steps
     /// </summary>
     /// <param name="strs"></param>
     /// <returns></returns>

@@ -104,7 +104,7 @@ public class Tools : MonoBehaviour
         }
     }
 
-    //正在使用的工具的读授命令
+    //正在使用的工具的读取命令
     public void ReadTool()
     {
         if (usingTool == null)

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
-//操作I中设置里的音量变化
+//操作UI中设置里的音量变化
 public class VolumeSet : MonoBehaviour
 {
     private Slider slider;
