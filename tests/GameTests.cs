@@ -14,7 +14,7 @@ public class GameTests : GameTest
     static GameSave.SaveData Saved { get { return JsonUtility.FromJson<GameSave.SaveData>(Prefs); } }
 
     [Fact]
-    public void G1_CloseUpFadesInScaledPopAndRoomViewSwitchCloseByBack()
+    public void CloseUpFadesInScaledPopAndRoomViewSwitchCloseByBack()
     {
         Scene("!^VagueMain", "& Button onClick=&:UIDO.BackToMain(false)",
             "$ToDesk Image", "$ToDesk ClickToLoad LoadAssetName=Desk Step_Add=SawDesk",
@@ -46,7 +46,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G1_UsingNameGatesTheScalePopWithVagueMainAndBackDestroys()
+    public void UsingNameGatesTheScalePopWithVagueMainAndBackDestroys()
     {
         Scene("& Button onClick=&:UIDO.BackToMain(true)",
             "$ToBox Image", "$ToBox ClickToLoad LoadAssetName=Box doScale=true usingName=Lamp vagueMain=Blur",
@@ -64,7 +64,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G2_PopUpsOpenAndClose()
+    public void PopUpsOpenAndClose()
     {
         const string T = "Canvas/Panel/TipsRoot/";
         Scene("$Lamp Image", "$Lamp ClickToScale stepsAdd=Lit",
@@ -106,7 +106,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G3_OptionsBarTogglesHidesWhenIdleAndItsButtonsWork()
+    public void OptionsBarTogglesHidesWhenIdleAndItsButtonsWork()
     {
         const string O = "Canvas/Panel/Options";
         Scene(O + " Image", O + " UIDO", O + "/Mask/Things/ADS Image", O + "/Mask/Things/ADS Button", O + "/Mask/Things/Menu Image", O + "/Mask/Things/Menu Button",
@@ -145,7 +145,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G4_PickUpFillsTheFirstEmptySlotAndOpensAndClosesWhatItNames()
+    public void PickUpFillsTheFirstEmptySlotAndOpensAndClosesWhatItNames()
     {
         Scene("~Full Image", "~Full ClickOnTools", "~Full/Pic Image", "~Empty Image", "~Empty ClickOnTools",
             "$Key Image", "$Key PickUpTool type=CanOpen useTimes=3 combineName=Ring readName=KeyText step_Add=GotKey open=$Hole close=$Dust "
@@ -165,7 +165,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G4_StepGateAutoPickupDealCountAndUnsavedCopy()
+    public void StepGateAutoPickupDealCountAndUnsavedCopy()
     {
         string coin = " PickUpTool step_Need=Gift dealCount=0 openDeal=Mains/S1/Open closeDeal=Mains/S1/Shut";
         Scene("$Drawer/Coin1 Image", "$Drawer/Coin1" + coin, "$Drawer/Coin2 Image", "$Drawer/Coin2" + coin, "!$Open Image", "$Shut Image",
@@ -194,7 +194,7 @@ public class GameTests : GameTest
     static string Tool(string name, int uses) { return "~" + name + " Image\n~" + name + " ClickOnTools useTimes=" + uses + "\n~" + name + "/Pic Image"; }
 
     [Fact]
-    public void G6_RightToolShowsHidesAndSavesWhatThePutNames()
+    public void RightToolShowsHidesAndSavesWhatThePutNames()
     {
         Scene(Tool("Hammer", 1), Tool("Rag", 1), "$Vase Image", "$Vase Put usingName=Hammer showTime=0.2 showTars=$Shards hideTars=$Whole finalShowTars=$Key "
             + "step_Add=Broke sceneName=S1 showPaths=Dent hidePaths=Lamp", "!$Shards Image", "$Whole Image", "!$Key Image", "!$Dent Image", "$Lamp Image",
@@ -219,7 +219,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G6_StepGateToolListDisappearDestroyAndUnsaved()
+    public void StepGateToolListDisappearDestroyAndUnsaved()
     {
         Scene(Tool("Saw", 1), Tool("Axe", 2), Tool("Knife", 1), "$Fire Image", "$Fire Put step_Add=Lit",
             "$Tree Image", "$Tree Put step_Need=Lit usingNames=Saw|Axe onlyOnce=false willDisappear=true destory=true save=false showTime=0.2 "
@@ -244,7 +244,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G7_PutPicsWithToolsKeepsProgressInPrefs()
+    public void PutPicsWithToolsKeepsProgressInPrefs()
     {
         string[] room = { "$Nail Image", "$Nail PickUpTool useTimes=2", "$Board Image", "!$N1 Image", "!$N2 Image", "!$Done Image", "$Hole Image",
             "$Board PutPicsWithTools usingToolNames=Nail|Nail SameTool=true NotFade=true openTars=$N1|$N2 closeTars=$Hole finalOpenTars=$Done step_Add=Hung" };
@@ -266,7 +266,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G8_UsingToolCombineOpensAPartPerToolThenTheFinal()
+    public void UsingToolCombineOpensAPartPerToolThenTheFinal()
     {
         Scene(Tool("Red", 1), Tool("Blue", 1), Tool("Green", 1), "$Pot Image", "!$R Image", "!$B Image", "!$Done Image",
             "$Pot UsingToolCombine usingToolNames=Red|Blue|Green openTars=$R|$B finalOpenTars=$Done step_Add=Mixed");
@@ -287,7 +287,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_CutWireAndDisappearSeconds()
+    public void CutWireAndDisappearSeconds()
     {
         Scene(Tool("Cutter", 1), Tool("Cloth", 1), "$Wire Image", "$Wire CutWire o=$Spark toolName=Cutter stepNeed=Safe", "!$Spark Image",
             "$Wire2 Image", "$Wire2 CutWire o=$Spark2 toolName=Cutter stepNeed=Safe", "!$Spark2 Image", "$Web Image",
@@ -314,7 +314,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_StepBlackPrefsAndNothingScripts()
+    public void StepBlackPrefsAndNothingScripts()
     {
         PlayerPrefs.SetInt("Bought", 6);
         Scene("$Sign ShowAddStep stepAdd=MaskUp", "$Mask Image", "$Mask RemoveStep",
@@ -340,7 +340,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_RollBackPMTFZAndOrderClick()
+    public void RollBackPMTFZAndOrderClick()
     {
         Scene("$Cloth Image", "$Cloth RollBack changeObj=$Rolled open=$Hid close=$Stain", "!$Rolled Image", "!$Hid Image", "$Stain Image",
             "$Cloth2 Image", "$Cloth2 RollBack changeObj=$Rolled2 open=$Hid close=$Stain2 destoryRaw=false", "!$Rolled2 Image", "$Stain2 Image",
@@ -367,7 +367,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_S1_1PaperGetAndS4StringGet()
+    public void S1_1PaperGetAndS4StringGet()
     {
         const string M = "Canvas/Panel/Mains/S1_1/", P = "^S1_1Paper/";
         Scene(M + "S1_1Paper Image", "!" + M + "S1_1paper2 Image", P + "Holder/Roll/S1_1PaperWhole Image", P + "Holder/Roll/S1_1PaperWhole Transform position=0,90,0",
@@ -394,7 +394,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_WeightsOnThePanOpenTheDrawerOnlyWhenRight()
+    public void WeightsOnThePanOpenTheDrawerOnlyWhenRight()
     {
         const string D = "^S1DrawerUp/";
         Scene(Tool("砝码1", 1), Tool("砝码2", 1), "$Z S1ZZDistance tr1=$Z1 tr2=$Z2 zeroY=$Z0", "$Z1 Transform position=0,10,0", "$Z2 Transform position=0,9,0", "$Z0 Transform position=0,-100,0",
