@@ -16,7 +16,7 @@ public class LoadingScene : MonoBehaviour
 
     IEnumerator ClickToStartGame()
     {
-        StartCoroutine(DoRotate10(transform.Find("Wheel/Wheel")));
+        StartCoroutine(RotateForever(transform.Find("Wheel/Wheel")));
         Text t = transform.Find("Wheel/Text").GetComponent<Text>();
         t.font = Resources.Load<Font>("AaWanWan");
         t.DOText("Loading...", 1f).SetLoops(-1);
@@ -24,7 +24,7 @@ public class LoadingScene : MonoBehaviour
         SceneManager.LoadSceneAsync(2);
     }
 
-    IEnumerator DoRotate10(Transform tr)
+    IEnumerator RotateForever(Transform tr)
     {
         Debug.Log(tr.name);
         while (true)
